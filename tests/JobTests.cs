@@ -131,9 +131,8 @@ public class JobTests : SceneTest
 	{
 		PlayerPrefs.SetInt("SubmitScore", 100);
 		Do("StaticVariables.selectedThemeNumber = 3", "StaticVariables.selectedLevelNumber = 2");
-		Do("Game.missionScore = 3000", "Game.boostScore = 900", "Game.jumpScore = 200", "Complete.SetActive true", "Complete.OnStart", "wait 0.5");
-		int counted = int.Parse(Text("CompleteTotal"));
-		Assert.True(counted > 0 && counted < 4100 && counted % 50 == 0, "counted " + counted);
+		Do("Game.missionScore = 3000", "Game.boostScore = 900", "Game.jumpScore = 200", "Complete.SetActive true", "Complete.OnStart", "wait 0.1");
+		Assert.Equal("150", Text("CompleteTotal"));
 		Do("wait 3");
 		Assert.Equal("4100", Text("CompleteTotal"));
 		Assert.Equal("3000", Text("CompleteReward"));
@@ -213,6 +212,7 @@ public class JobTests : SceneTest
 		Assert.Contains("Coins (0.00, 0.00, 0.00) text \"2100\"", output);
 		Assert.Contains("Bar1 (0.00, 0.00, 0.00) shown Bar1 width 50", output);
 		Assert.Contains("MissionPicture (0.00, 0.00, 0.00) shown Mission2", output);
+		Directory.Delete(folder, true);
 	}
 
 	static string Run(string folder, string commands)

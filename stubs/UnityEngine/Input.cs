@@ -32,10 +32,6 @@ namespace UnityEngine
 
 	public enum TouchPhase
 	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Moved
 	}
 }
