@@ -253,7 +253,7 @@ public class MissionCompleteandFail : MonoBehaviour {
 	IEnumerator SetTextTotal(int score)
 	{
 		int tempScore = 0;
-		// Stops at the last multiple of 50 not above the score, so a score of 1230 shows 1200.
+		// Counts up to the last multiple of 50 not above the score, then shows the score itself.
 		while((tempScore+50) <= score)
 		{
 			yield return new WaitForSeconds(0.001f);
@@ -261,6 +261,8 @@ public class MissionCompleteandFail : MonoBehaviour {
 			total.text = tempScore.ToString();
 			totalShadow.text = tempScore.ToString();
 		}
+		total.text = score.ToString();
+		totalShadow.text = score.ToString();
 	}
 	
 }

@@ -89,12 +89,12 @@ public class MissionInfoPage : MonoBehaviour {
 		
 		missionsTitle.texture = missions[number];
 		
-		// For page index n the reward is (n+1)*1000 and the star targets (n+2)*1000 and
-		// (n+4)*1000; index 0 gives 1000, 2000, 4000.
+		// For page index n the reward is (n+1)*1000 and the star targets (n+2)*1000 and twice
+		// that, as on the result screen; index 0 gives 1000, 2000, 4000.
 		missionReward.text = "Mission Reward "+((number+1)*1000).ToString();
 		
 		star2Val.text = ((number+2)*1000).ToString();
-		star3Val.text = ((number+4)*1000).ToString();
+		star3Val.text = ((number+2)*2000).ToString();
 		
 		
 		if(StaticVariables.selectedThemeNumber == 1)
@@ -188,7 +188,7 @@ public class MissionInfoPage : MonoBehaviour {
 			missionReward.text = "Mission Reward "+((number+1)*1000).ToString();;
 			
 			star2Val.text = ((number+2)*1000).ToString();
-			star3Val.text = ((number+4)*1000).ToString();
+			star3Val.text = ((number+2)*2000).ToString();
 			
 			iTween.MoveFrom(infoParent,
 					iTween.Hash(
@@ -268,7 +268,7 @@ public class MissionInfoPage : MonoBehaviour {
 			missionReward.text = "Mission Reward "+((number+1)*1000);
 			
 			star2Val.text = ((number+2)*1000).ToString();
-			star3Val.text = ((number+4)*1000).ToString();
+			star3Val.text = ((number+2)*2000).ToString();
 			
 			iTween.MoveFrom(infoParent,
 					iTween.Hash(

@@ -169,13 +169,15 @@ public class JobTests : SceneTest
 		Assert.Equal("Mission3", Picture("MissionPicture").texture.name);
 		Assert.Equal("Mission Reward 3000", Text("Reward"));
 		Assert.Equal("4000", Text("Star2Target"));
-		Assert.Equal("6000", Text("Star3Target"));
+		Assert.Equal("8000", Text("Star3Target"));
 		Assert.Equal("Stunt objective 3", Text("Objective"));
 		Assert.False(Picture("InfoStar1").enabled);
 		Do("Info.PrevPage");
+		Assert.Equal("6000", Text("Star3Target"));
 		Assert.True(Picture("InfoStar1").enabled);
 		Assert.False(Picture("InfoStar2").enabled);
 		Do("Info.NextPage", "Info.NextPage");
+		Assert.Equal("10000", Text("Star3Target"));
 		Assert.True(Picture("Lock").enabled);
 		Assert.False(Picture("InfoPlay").enabled);
 		Do("Info.PrevPage", "Info.PrevPage", "Info.PrevPage");

@@ -32,10 +32,10 @@ public class RuleTests : SceneTest
 	}
 
 	[Fact]
-	public void CountUpStopsAtTheLastMultipleOfFifty()
+	public void CountUpEndsOnTheExactTotal()
 	{
 		Do("Game.missionScore = 1230", "Complete.SetActive true", "Complete.OnStart", "wait 2");
-		Assert.Equal("1200", Text("CompleteTotal"));
+		Assert.Equal("1230", Text("CompleteTotal"));
 	}
 
 	[Fact]
