@@ -37,7 +37,7 @@ public class MenuManager : MonoBehaviour
 	public GUIText totalMoney;
 	public GUIText totalGold;
 	
-	bool settigsClicked;
+	bool settingsClicked;
 	bool storeClicked;
 	bool creditsClicked;
 	
@@ -45,7 +45,7 @@ public class MenuManager : MonoBehaviour
 	
 	public MoveUIBase withoutLightImage;
 	
-	bool  litesOn;
+	bool  lightsOn;
 	
 	public GameObject credits;
 	
@@ -122,15 +122,15 @@ public class MenuManager : MonoBehaviour
 	/// </summary>
 	void ForLights()
 	{
-	 if(litesOn == false)
+	 if(lightsOn == false)
 		{
 			iTween.ColorTo(withoutLightImage.gameObject,iTween.Hash("a",0,"time",0.5f,"easeType",iTween.EaseType.linear));
-			litesOn = true;
+			lightsOn = true;
 		}
 		else
 		{
 			iTween.ColorTo(withoutLightImage.gameObject,iTween.Hash("a",0.25f,"time",0.5f,"easeType",iTween.EaseType.linear));
-			litesOn = false;
+			lightsOn = false;
 		}
 
 	}
@@ -179,7 +179,7 @@ public class MenuManager : MonoBehaviour
 	
 	public void OnSettingsClick()
 	{
-		settigsClicked = true;
+		settingsClicked = true;
 		_menu.ReverseAll();
 		_infoButton.Reverse();
 		backButton.CallStart();
@@ -190,7 +190,7 @@ public class MenuManager : MonoBehaviour
 	
 	public void OnSettingsHomeClick()
 	{
-		settigsClicked = false;
+		settingsClicked = false;
 		_settings.ReverseAll();
 		_menu.CallAllAnims();
 		_infoButton.CallStart();
@@ -239,7 +239,7 @@ public class MenuManager : MonoBehaviour
 			
 			// When settings were open under the store, the menu stays hidden and only the store
 			// closes.
-			if(!settigsClicked)
+			if(!settingsClicked)
 			{
 				_menu.CallAllAnims();
 				_infoButton.CallStart();
@@ -252,7 +252,7 @@ public class MenuManager : MonoBehaviour
 		}
 		else
 		{			
-			settigsClicked = false;
+			settingsClicked = false;
 			_settings.ReverseAll();
 			_menu.CallAllAnims();
 			_infoButton.CallStart();
