@@ -270,7 +270,7 @@ public class MenuManager : MonoBehaviour
 		StaticVariables.totalGameScore = PlayerPrefs.GetInt("TotalMoney");
 		
 		// Requires an object tagged "Store" to exist; it refreshes which store buttons are hidden.
-		GameObject.FindGameObjectWithTag("Store").gameObject.SendMessage("After");
+		GameObject.FindGameObjectWithTag("Store").SendMessage("After");
 	}
 	
 		void Update () 

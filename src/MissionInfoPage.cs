@@ -185,7 +185,7 @@ public class MissionInfoPage : MonoBehaviour {
 			
 			missionsTitle.texture = missions[number];
 			
-			missionReward.text = "Mission Reward "+((number+1)*1000).ToString();;
+			missionReward.text = "Mission Reward "+((number+1)*1000).ToString();
 			
 			star2Val.text = ((number+2)*1000).ToString();
 			star3Val.text = ((number+2)*2000).ToString();

@@ -43,7 +43,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public readonly Transform transform;
 		public bool activeSelf { get; private set; } = true;
-		public GameObject gameObject { get { return this; } }
 
 		public GameObject(string name)
 		{
