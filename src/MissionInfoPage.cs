@@ -21,7 +21,6 @@ public class MissionInfoPage : MonoBehaviour {
 	public int number;
 	
 	int totalUnlockedLevels;
-	int completedLevels;
 	
 	public string[] stuntLevelsObj;
 	public string[] destructLevelsObj;

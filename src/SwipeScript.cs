@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class SwipeScript : MonoBehaviour {
 	
-	private GameObject _target;
-	
 	public float _min;
 	public float _max;
 	
@@ -15,8 +13,6 @@ public class SwipeScript : MonoBehaviour {
 	public static bool canControl;
 	
 	void Start () {
-		_target = gameObject;
-		
 		_targetVal = transform.position;
 		_targetVal.y = _min;
 	
